@@ -93,6 +93,16 @@ public class Scene5 : MonoBehaviour
 
     void Update()
     {
+        // While the bowl pours (Particle_M plays), the mould fills by 0.005 a frame, about 200
+        // frames. Once full, LipsFilled is cleared once, so the setup below runs once.
+        if (GameObject.Find("Particle_M").GetComponent<ParticleSystem>().isPlaying && Fill_Obj.GetComponent<Image>().fillAmount < 1)
+        {
+            Fill_Obj.GetComponent<Image>().fillAmount += 0.005f;
+            if (Fill_Obj.GetComponent<Image>().fillAmount >= 1)
+            {
+                GameManager.Instance.LipsFilled = false;
+            }
+        }
         if (!GameManager.Instance.LipsFilled)
         {
             Lipsclor.GetComponent<SpriteRenderer>().sortingOrder = 5;
