@@ -262,4 +262,10 @@ public class Drag : MonoBehaviour
             transform.position = GameManager.Instance.Old_Pos;
         }
     }
+
+    // A drop zone destroys this component mid-drag, so OnMouseUp never comes: the cursor is shown here.
+    private void OnDestroy()
+    {
+        Cursor.visible = true;
+    }
 }

@@ -40,8 +40,8 @@ public class Scene6 : MonoBehaviour
             GameObject.Find("Btn" + i).GetComponent<tk2dButton>().enabled = true;
         }
         GameObject.Find("Item" + one).GetComponent<SpriteRenderer>().sortingOrder = 7;
-        // Category 4 uses the single Panel10. Disable_Panels runs at the end of this method and
-        // switches it off again right away.
+        Disable_Panels();
+        // Category 4 uses the single Panel10, switched on once Disable_Panels has hidden the others.
         if (one == 4)
         {
             GameObject.Find("Item" + one).transform.DOMove(new Vector3(-2.26f, GameObject.Find("Item" + one).transform.position.y, 0), 0.3f).SetEase(Ease.Linear);
@@ -49,7 +49,6 @@ public class Scene6 : MonoBehaviour
         }
         else { GameObject.Find("Item" + one).transform.DOMove(new Vector3(-2.26f, GameObject.Find("Item" + one).transform.position.y, 0), 0.3f).SetEase(Ease.Linear); }
         GameObject.Find("Click_Sound").GetComponent<AudioSource>().Play();
-        Disable_Panels();
     }
     /// <summary>
     /// Puts all four items back on order 7 at their Pos slots, so Pos needs at least 4 entries.
@@ -223,7 +222,8 @@ public class Scene6 : MonoBehaviour
     }
     /// <summary>
     /// Runs in steps: at 0.2 s it swaps the stick sprite, and at 0.4 s it shows the indicators. The
-    /// indicators then pulse between their scale and 0.9 without end, on a yoyo loop.
+    /// indicators then pulse between their scale and 0.9 without end, on a yoyo loop. The pulse of
+    /// an earlier pick is first rewound to that scale and killed, so only one runs.
     /// </summary>
     IEnumerator Move_It2()
     {
@@ -231,6 +231,7 @@ public class Scene6 : MonoBehaviour
         B_Stick.GetComponent<SpriteRenderer>().sprite = BStickcolors[Bl_Stick-1];
         yield return new WaitForSeconds(0.2f);
         Ind1.SetActive(true); Ind2.SetActive(true);
+        Ind1.transform.DORewind(); Ind1.transform.DOKill(); Ind2.transform.DORewind(); Ind2.transform.DOKill();
         Ind1.transform.DOScale(0.9f, 0.9f).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
         Ind2.transform.DOScale(0.9f, 0.9f).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
     }

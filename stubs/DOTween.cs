@@ -1,9 +1,10 @@
 // DOTween replacement, doing the real work for the members that src/ calls: DOMove, DOJump,
-// DORotate, DOScale and DOPause, with SetEase, SetDelay, SetLoops and OnStepComplete. It ticks itself
+// DORotate, DOScale, DOPause, DORewind and DOKill, with SetEase, SetDelay, SetLoops and OnStepComplete. It ticks itself
 // from an object that it makes and keeps across scene loads. The project's own
 // src/DG/Tweening/DOTweenAnimationExtensions.cs stays beside it.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace DG.Tweening
@@ -54,6 +55,16 @@ namespace DG.Tweening
             int n = 0;
             foreach (var t in all) if (t.target == target && !t.paused) { t.paused = true; n++; }
             return n;
+        }
+
+        // Rewind sends the target's tweens back to their start values and pauses them; Kill ends them where they are.
+        internal static int Rewind(Transform target) => Each(target, t => { if (t.started) t.apply(0); t.paused = true; });
+        internal static int Kill(Transform target) => Each(target, t => t.done = true);
+        static int Each(Transform target, Action<Tweener> action)
+        {
+            var mine = all.Where(t => t.target == target && !t.done).ToList();
+            mine.ForEach(action);
+            return mine.Count;
         }
 
         class Ticker : MonoBehaviour
@@ -138,5 +149,7 @@ namespace DG.Tweening
         }
 
         public static int DOPause(this Transform t) => Tweener.Pause(t);
+        public static int DORewind(this Transform t) => Tweener.Rewind(t);
+        public static int DOKill(this Transform t) => Tweener.Kill(t);
     }
 }

@@ -336,9 +336,9 @@ namespace UnityEngine
                 g.transform.SetParent(null);
                 objects.Remove(g);
                 g.transform.destroyed = true;
-                foreach (var c in g.components) c.destroyed = true;
+                foreach (var c in g.components) { (c as MonoBehaviour)?.Call("OnDestroy"); c.destroyed = true; }
             }
-            else ((Component)o).gameObject.components.Remove((Component)o);
+            else { (o as MonoBehaviour)?.Call("OnDestroy"); ((Component)o).gameObject.components.Remove((Component)o); }
             o.destroyed = true;
         }
 

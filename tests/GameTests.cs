@@ -132,12 +132,13 @@ public class GameTests
     [Fact]
     public void ItemChoiceOpensItsCategoryPanels()
     {
-        var o = Play("load 6; call Scene6 Select_One 2; call Scene6 Click_Textures; show Panel5; call Scene6 Click_Toppings; show Panel5; show Panel6; show Item2; show Item1");
+        var o = Play("load 6; call Scene6 Select_One 2; call Scene6 Click_Textures; show Panel5; call Scene6 Click_Toppings; show Panel5; show Panel6; show Item2; show Item1; call Scene6 Select_One 4; show Panel10");
         Assert.Contains("active=True", Shown(o, "Panel5"));
         Assert.Contains("active=False", Shown(o, "Panel5", 1));
         Assert.Contains("active=True", Shown(o, "Panel6"));
         Assert.Contains("order=7", Shown(o, "Item2"));
         Assert.Contains("order=0", Shown(o, "Item1"));
+        Assert.Contains("active=True", Shown(o, "Panel10"));
     }
 
     [Fact]
