@@ -121,7 +121,7 @@ public class Scene3 : MonoBehaviour {
 		yield return new WaitForSeconds (0.3f);
 		for (int i = 0; i < 5; i++) {
 			// Candies are parented to Parent so the Update fade can reach them.
-			Myobj = (GameObject)Instantiate (Candies [GameManager.Instance.MyColor-1]);
+			Myobj = Instantiate (Candies [GameManager.Instance.MyColor-1]);
 			Myobj.transform.SetParent (GameObject.Find ("Parent").transform);
 			yield return new WaitForSeconds (0.3f);
 		}
